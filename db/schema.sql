@@ -1,0 +1,39 @@
+CREATE TABLE FEcfcab (
+	EmpresaId BIGINT NOT NULL,
+	FEFechaAlta DATE NOT NULL,
+	FECabId BIGINT NOT NULL,
+	FEQRImageType VARCHAR(40),
+	FEQRImageName VARCHAR(40),
+	FEFacturaIdUnico VARCHAR(40),
+	FECabEstadoFactura CHAR(2),
+	FEEstadoEntreEmpresas CHAR(2),
+	FECorreoReceptor VARCHAR(100),
+	FECabTmstFirma DATETIME,
+	FEIDDocNro INT,
+	FEIDDocSerie CHAR(3),
+	FECAEDnro INT,
+	FECAEHnro INT,
+	FECAENA BIGINT,
+	FECAEFVD DATE,
+	FEHash VARCHAR(200),
+	FEQRLink VARCHAR(400),
+	FECabAptaResumen SMALLINT,
+	FECabSuperaTope SMALLINT,
+	SobreId BIGINT,
+	FENroOrdId SMALLINT,
+	SobreEEId BIGINT,
+	FENroOrdIdEE SMALLINT,
+	FEError VARCHAR(400),
+	FEQRImage TEXT,
+	PRIMARY KEY (EmpresaId, FEFechaAlta, FECabId)
+);
+CREATE TABLE SobreCFE (
+	EmpresaId BIGINT NOT NULL,
+	SobreId BIGINT NOT NULL,
+	SobreConsultaFechaHora DATETIME,
+	PRIMARY KEY (EmpresaId, SobreId)
+);
+CREATE TABLE Parametros (
+	ParmId VARCHAR(40) NOT NULL PRIMARY KEY,
+	ParmValor VARCHAR(400)
+);
