@@ -24,7 +24,6 @@ namespace GeneXus.Programs
 
 		void executePrivate( )
 		{
-			/* Using cursor P00PG2 */
 			pr_default.execute(0, new Object[] {AV8ParmId});
 			if ( pr_default.getStatus(0) != 101 )
 			{
