@@ -160,7 +160,8 @@ namespace GeneXus.Data.NTier
 				Object parm = parms[i];
 				if ( parm is DateTime )
 				{
-					parm = ((DateTime)parm).ToString((((DateTime)parm).TimeOfDay == TimeSpan.Zero) ? "yyyy-MM-dd" : "yyyy-MM-dd HH:mm:ss", CultureInfo.InvariantCulture);
+					DateTime date = (DateTime)parm;
+					parm = date.ToString((date.TimeOfDay == TimeSpan.Zero) ? "yyyy-MM-dd" : "yyyy-MM-dd HH:mm:ss", CultureInfo.InvariantCulture);
 				}
 				command.Parameters.AddWithValue(markers[i].Value, parm);
 			}

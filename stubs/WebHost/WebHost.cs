@@ -42,7 +42,7 @@ public class WebHost : MarshalByRefObject
 						http.Response.Headers.Add(header[0], header[1]);
 					}
 				}
-				http.Response.OutputStream.Write(exchange.Output.ToArray(), 0, (int)exchange.Output.Length);
+				http.Response.OutputStream.Write(exchange.Output, 0, exchange.Output.Length);
 				http.Response.Close();
 			}
 			catch ( Exception ex )
@@ -72,7 +72,7 @@ public class Exchange
 	public List<String[]> RequestHeaders = new List<String[]>();
 	public int Status = 200;
 	public List<String[]> ResponseHeaders = new List<String[]>();
-	public MemoryStream Output = new MemoryStream();
+	public byte[] Output ;
 }
 
 public class WorkerRequest : SimpleWorkerRequest
@@ -132,13 +132,15 @@ public class WorkerRequest : SimpleWorkerRequest
 
 	public override void SendResponseFromMemory( byte[] data, int length )
 	{
-		exchange.Output.Write(data, 0, length);
+		output.Write(data, 0, length);
 	}
 
 	public override void EndOfRequest( )
 	{
+		exchange.Output = output.ToArray();
 		Done.Set();
 	}
 
 	private Exchange exchange ;
+	private MemoryStream output = new MemoryStream();
 }
