@@ -16,7 +16,7 @@ namespace GeneXus.Http.Server
 		{
 			if ( context.HttpContext == null )
 			{
-				return "";
+				return context.SubmitBody;
 			}
 			HttpRequest request = context.HttpContext.Request;
 			request.InputStream.Position = 0;
@@ -35,7 +35,10 @@ namespace GeneXus.Http.Server
 
 		public void AddString( String s )
 		{
-			context.HttpContext.Response.Write(s);
+			if ( context.HttpContext != null )
+			{
+				context.HttpContext.Response.Write(s);
+			}
 		}
 
 		private IGxContext context ;
