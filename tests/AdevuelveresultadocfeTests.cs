@@ -2,6 +2,7 @@ using System;
 using System.IO;
 using System.Linq;
 using System.Net;
+using System.Threading;
 using System.Xml.Linq;
 using Xunit;
 
@@ -69,6 +70,20 @@ public class AdevuelveresultadocfeTests : IClassFixture<WebHostFixture>
 		Assert.Equal("UVI=", (String)host.Post("1-100-01122026-", new WebClient()).Element("FEQRImage"));
 		host.Execute("INSERT INTO Parametros VALUES ('WSIGNORARETQRIMAGE', 'S')");
 		Assert.Equal("", (String)host.Post("1-100-01122026-", new WebClient()).Element("FEQRImage"));
+	}
+
+	[Fact]
+	public void AnswersAProgramThatCallsExecuteAndExecuteSubmit( )
+	{
+		String log = Path.Combine(host.Root, "debug_x.log");
+		File.Delete(log);
+		Assert.Equal("100", (String)host.Post("1-100-01122026-", new WebClient(), "caller.aspx").Element("FECabId"));
+		for ( int i = 0 ; i < 100 && File.ReadAllLines(log).Count(l => l.EndsWith(" 100 Encontro factura")) < 2 ; i++ )
+		{
+			Thread.Sleep(100);
+		}
+		Assert.Equal(2, File.ReadAllLines(log).Count(l => l.EndsWith(" 100 Encontro factura")));
+		Assert.Equal("0", (String)host.Post("1-100-01122026-", new WebClient()).Element("Error"));
 	}
 
 	private WebHostFixture host ;

@@ -18,7 +18,8 @@ public class WebHostFixture : IDisposable
 		Root = Path.Combine(Path.GetTempPath(), "cfe-" + Guid.NewGuid().ToString("N"));
 		Directory.CreateDirectory(Path.Combine(Root, "bin"));
 		Directory.CreateDirectory(Path.Combine(Root, "App_Data"));
-		File.Copy(Path.Combine(repo, "web", "web.config"), Path.Combine(Root, "web.config"));
+		File.WriteAllText(Path.Combine(Root, "web.config"), File.ReadAllText(Path.Combine(repo, "web", "web.config")).Replace("<httpHandlers>", "<httpHandlers><add verb=\"*\" path=\"caller.aspx\" type=\"AdevuelveresultadocfeCaller, Tests\" />"));
+		File.Copy(typeof(AdevuelveresultadocfeCaller).Assembly.Location, Path.Combine(Root, "bin", "Tests.dll"));
 		foreach ( String file in Directory.GetFiles(Path.Combine(repo, "web", "bin")) )
 		{
 			File.Copy(file, Path.Combine(Root, "bin", Path.GetFileName(file)));
@@ -46,9 +47,9 @@ public class WebHostFixture : IDisposable
 		}
 	}
 
-	public XElement Post( String body, WebClient client )
+	public XElement Post( String body, WebClient client, String page = "adevuelveresultadocfe.aspx" )
 	{
-		return XElement.Parse(client.UploadString(Url + "adevuelveresultadocfe.aspx", body));
+		return XElement.Parse(client.UploadString(Url + page, body));
 	}
 
 	public void Dispose( )
