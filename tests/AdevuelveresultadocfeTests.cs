@@ -76,13 +76,14 @@ public class AdevuelveresultadocfeTests : IClassFixture<WebHostFixture>
 	public void AnswersAProgramThatCallsExecuteAndExecuteSubmit( )
 	{
 		String log = Path.Combine(host.Root, "debug_x.log");
+		Func<int> found = () => File.ReadAllLines(log).Count(l => l.EndsWith(" 100 Encontro factura"));
 		File.Delete(log);
 		Assert.Equal("100", (String)host.Post("1-100-01122026-", new WebClient(), "caller.aspx").Element("FECabId"));
-		for ( int i = 0 ; i < 100 && File.ReadAllLines(log).Count(l => l.EndsWith(" 100 Encontro factura")) < 2 ; i++ )
+		for ( int i = 0 ; i < 100 && found() < 2 ; i++ )
 		{
 			Thread.Sleep(100);
 		}
-		Assert.Equal(2, File.ReadAllLines(log).Count(l => l.EndsWith(" 100 Encontro factura")));
+		Assert.Equal(2, found());
 		Assert.Equal("0", (String)host.Post("1-100-01122026-", new WebClient()).Element("Error"));
 	}
 
