@@ -98,12 +98,12 @@ namespace GeneXus.Programs
 			AV8EmpresaId = (long)(NumberUtil.Val( StringUtil.Substring( AV40Varchar, 1, AV45pos), "."));
 			AV46inicio = (short)(AV45pos+2);
 			AV45pos = (short)(StringUtil.StringSearch( AV40Varchar, "-", AV46inicio));
-			AV48cantidad = (int)(AV45pos-AV46inicio);
+			AV48cantidad = AV45pos-AV46inicio;
 			AV45pos = (short)(AV45pos-1);
 			AV21fecabid = (long)(NumberUtil.Val( StringUtil.Substring( AV40Varchar, AV46inicio, AV48cantidad), "."));
 			AV46inicio = (short)(AV45pos+2);
 			AV45pos = (short)(StringUtil.StringSearch( AV40Varchar, "-", AV46inicio));
-			AV48cantidad = (int)(AV45pos-AV46inicio);
+			AV48cantidad = AV45pos-AV46inicio;
 			AV45pos = (short)(AV45pos-1);
 			AV44fechaStr = StringUtil.Substring( AV40Varchar, AV46inicio, AV48cantidad);
 			AV43aa = (short)(NumberUtil.Val( StringUtil.Substring( AV44fechaStr, 5, 4), "."));
@@ -111,7 +111,7 @@ namespace GeneXus.Programs
 			AV41dd = (short)(NumberUtil.Val( StringUtil.Substring( AV44fechaStr, 1, 2), "."));
 			AV25FEFechaAlta = context.localUtil.YMDToD( AV43aa, AV42mm, AV41dd);
 			new prcdebug_x(context ).execute(  AV51Pgmname,  AV40Varchar) ;
-			new prcdebug_x(context ).execute(  AV51Pgmname,  StringUtil.Str( (decimal)(AV8EmpresaId), 18, 0)+" CabId: "+StringUtil.Str( (decimal)(AV21fecabid), 15, 0)+" Fecha: "+context.localUtil.DToC( AV25FEFechaAlta, 2, "/")) ;
+			new prcdebug_x(context ).execute(  AV51Pgmname,  StringUtil.Str( AV8EmpresaId, 18, 0)+" CabId: "+StringUtil.Str( AV21fecabid, 15, 0)+" Fecha: "+context.localUtil.DToC( AV25FEFechaAlta, 2, "/")) ;
 			AV31outxml = "";
 			AV52GXLvl130 = 0;
 			/* Using cursor P00CR2 */
@@ -170,7 +170,7 @@ namespace GeneXus.Programs
 				A314FEQRImage = P00CR2_A314FEQRImage[0];
 				n314FEQRImage = P00CR2_n314FEQRImage[0];
 				AV52GXLvl130 = 1;
-				new prcdebug_x(context ).execute(  AV51Pgmname,  StringUtil.Str( (decimal)(A3FECabId), 15, 0)+" Encontro factura") ;
+				new prcdebug_x(context ).execute(  AV51Pgmname,  StringUtil.Str( A3FECabId, 15, 0)+" Encontro factura") ;
 				AV15datosExtraComprobante.gxTpr_Fefacturaidunico = A321FEFacturaIdUnico;
 				context.httpAjaxContext.ajax_rsp_assign_sdt_attri("", false, "AV15datosExtraComprobante", AV15datosExtraComprobante);
 				AV15datosExtraComprobante.gxTpr_Feestadofactura = A103FECabEstadoFactura;
@@ -402,7 +402,7 @@ namespace GeneXus.Programs
 			A103FECabEstadoFactura = "";
 			A232FEEstadoEntreEmpresas = "";
 			A180FECorreoReceptor = "";
-			A102FECabTmstFirma = (DateTime)(DateTime.MinValue);
+			A102FECabTmstFirma = DateTime.MinValue;
 			A5FEIDDocSerie = "";
 			A109FECAEFVD = DateTime.MinValue;
 			A231FEHash = "";
@@ -415,12 +415,12 @@ namespace GeneXus.Programs
 			GXt_char1 = "";
 			AV19ErrorMsg = "";
 			AV47httpresponse = new GxHttpResponse( context);
-			AV28horaActual = (DateTime)(DateTime.MinValue);
+			AV28horaActual = DateTime.MinValue;
 			P00CR3_A157SobreId = new long[1] ;
 			P00CR3_n157SobreId = new bool[] {false} ;
 			P00CR3_A1EmpresaId = new long[1] ;
 			P00CR3_A199SobreConsultaFechaHora = new DateTime[] {DateTime.MinValue} ;
-			A199SobreConsultaFechaHora = (DateTime)(DateTime.MinValue);
+			A199SobreConsultaFechaHora = DateTime.MinValue;
 			P00CR3_n199SobreConsultaFechaHora = new bool[] {false} ;
 			pr_default = new DataStoreProvider(context, new adevuelveresultadocfe__default(),
 				new Object[][] {
