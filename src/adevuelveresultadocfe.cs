@@ -197,12 +197,8 @@ namespace GeneXus.Programs
 				context.httpAjaxContext.ajax_rsp_assign_sdt_attri("", false, "AV15datosExtraComprobante", AV15datosExtraComprobante);
 				AV15datosExtraComprobante.gxTpr_Feqrlink = A259FEQRLink;
 				context.httpAjaxContext.ajax_rsp_assign_sdt_attri("", false, "AV15datosExtraComprobante", AV15datosExtraComprobante);
-				GXt_char1 = AV29ignoraRetornoQRImage;
-				new prcgetparm(context ).execute( "WSIGNORARETQRIMAGE", out  GXt_char1) ;
-				AV29ignoraRetornoQRImage = GXt_char1;
-				GXt_char1 = AV32QRIMAGE64bits;
-				new prcgetparm(context ).execute( "WS_OUT_QR_BASE64", out  GXt_char1) ;
-				AV32QRIMAGE64bits = GXt_char1;
+				new prcgetparm(context ).execute( "WSIGNORARETQRIMAGE", out  AV29ignoraRetornoQRImage) ;
+				new prcgetparm(context ).execute( "WS_OUT_QR_BASE64", out  AV32QRIMAGE64bits) ;
 				if ( StringUtil.StrCmp(AV29ignoraRetornoQRImage, "S") == 0 )
 				{
 					AV15datosExtraComprobante.gxTpr_Feqrimage = "";
@@ -412,7 +408,6 @@ namespace GeneXus.Programs
 			AV15datosExtraComprobante = new SdtDatosExtraComprobante(context);
 			AV29ignoraRetornoQRImage = "";
 			AV32QRIMAGE64bits = "";
-			GXt_char1 = "";
 			AV19ErrorMsg = "";
 			AV47httpresponse = new GxHttpResponse( context);
 			AV28horaActual = DateTime.MinValue;
@@ -476,7 +471,6 @@ namespace GeneXus.Programs
 		private String A314FEQRImage_Filetype ;
 		private String A103FECabEstadoFactura ;
 		private String A232FEEstadoEntreEmpresas ;
-		private String GXt_char1 ;
 		private DateTime A102FECabTmstFirma ;
 		private DateTime AV28horaActual ;
 		private DateTime A199SobreConsultaFechaHora ;
