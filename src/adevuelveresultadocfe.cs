@@ -431,7 +431,6 @@ namespace GeneXus.Programs
 					}
 				}
 			);
-			AV51Pgmname = "ADevuelveResultadoCFE";
 			/* GeneXus formulas. */
 			AV51Pgmname = "ADevuelveResultadoCFE";
 			context.Gx_err = 0;
