@@ -123,10 +123,10 @@ namespace GeneXus.Programs
 				A1EmpresaId = P00CR2_A1EmpresaId[0];
 				A316FEQRImageType = P00CR2_A316FEQRImageType[0];
 				n316FEQRImageType = P00CR2_n316FEQRImageType[0];
-				A314FEQRImage_Filename = A316FEQRImageType;
+				A314FEQRImage_Filetype = A316FEQRImageType;
 				A315FEQRImageName = P00CR2_A315FEQRImageName[0];
 				n315FEQRImageName = P00CR2_n315FEQRImageName[0];
-				A314FEQRImage_Filetype = A315FEQRImageName;
+				A314FEQRImage_Filename = A315FEQRImageName;
 				A321FEFacturaIdUnico = P00CR2_A321FEFacturaIdUnico[0];
 				n321FEFacturaIdUnico = P00CR2_n321FEFacturaIdUnico[0];
 				A103FECabEstadoFactura = P00CR2_A103FECabEstadoFactura[0];
